@@ -46,8 +46,7 @@ namespace TelleTor
 				if (textItem != null)
 				{
 					textItem.Text = string.Empty;
-					var view = CollectionViewSource.GetDefaultView(Source);
-					view.Refresh();
+					CollectionViewSource.GetDefaultView(Source).Refresh();
 				}
 			}
 			else
@@ -169,8 +168,7 @@ namespace TelleTor
 			var insertedValue = OnCreateItem();
 
 			source.Add(insertedValue);
-			var index = source.Count - 1;
-			TheListbox.SelectedIndex = index;
+			TheListbox.SelectedIndex = source.Count - 1;
 			TheListbox.ScrollIntoView(insertedValue);
 		}
 
